@@ -88,6 +88,8 @@ namespace Telnolia.AutoPack
             this.btnStart.Text = "立即打开";
             this.btnStart.UseVisualStyleBackColor = false;
             this.btnStart.Click += new System.EventHandler(this.btnStart_Click);
+            this.btnStart.MouseDown += new System.Windows.Forms.MouseEventHandler(this.btnStart_MouseDown);
+            this.btnStart.MouseUp += new System.Windows.Forms.MouseEventHandler(this.btnStart_MouseUp);
             // 
             // labRate
             // 
@@ -234,6 +236,8 @@ namespace Telnolia.AutoPack
             this.btnInstall.Text = "立即安装";
             this.btnInstall.UseVisualStyleBackColor = false;
             this.btnInstall.Click += new System.EventHandler(this.btnInstall_Click);
+            this.btnInstall.MouseDown += new System.Windows.Forms.MouseEventHandler(this.btnInstall_MouseDown);
+            this.btnInstall.MouseUp += new System.Windows.Forms.MouseEventHandler(this.btnInstall_MouseUp);
             // 
             // rbExecute
             // 
@@ -353,6 +357,7 @@ namespace Telnolia.AutoPack
             this.picBack.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.picBack.TabIndex = 4;
             this.picBack.TabStop = false;
+            this.picBack.Click += new System.EventHandler(this.picBack_Click);
             this.picBack.MouseDown += new System.Windows.Forms.MouseEventHandler(this.panelBG_MouseDown);
             this.picBack.MouseMove += new System.Windows.Forms.MouseEventHandler(this.panelBG_MouseMove);
             // 

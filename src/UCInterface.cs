@@ -75,6 +75,7 @@ namespace Telnolia.AutoPack
                 labVersion.BackColor = Color.Transparent;
 
                 _form = form;
+                _form.Resize += Form1_Resize;
             }
             catch (Exception e)
             {
