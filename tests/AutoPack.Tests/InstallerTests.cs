@@ -20,7 +20,8 @@ namespace Telnolia.AutoPack.Tests
     /// </summary>
     public class InstallerTests : IDisposable
     {
-        const string Package = "http://api.example/autoupdate/lordadex/lordadex_1.0.2.zip";
+        const string PackageKey = "api.example/autoupdate/lordadex/lordadex_1.0.2.zip";
+        const string Package = "http://" + PackageKey;
 
         readonly TestServer server = new TestServer();
         readonly RegistrySnapshot software = new RegistrySnapshot("SOFTWARE");
@@ -35,7 +36,7 @@ namespace Telnolia.AutoPack.Tests
                 + "<Version>1.0.2</Version><Url>" + Package + "</Url></UpdateInfo>");
             server.Files["static.example/autoupdate/qunkong/controller/autoUpdater.xml"] = Item("2.1.0");
             server.Files["static.example/autoupdate/qunkong/executor/autoUpdater.xml"] = Item("3.0.1");
-            server.Files["api.example/autoupdate/lordadex/lordadex_1.0.2.zip"] = Zip();
+            server.Files[PackageKey] = Zip();
             // 运行环境已安装
             Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\v4.0").Close();
         }
@@ -118,7 +119,7 @@ namespace Telnolia.AutoPack.Tests
                 WaitFor(() => File.Exists(program + ".args"));
 
                 Assert.Equal("noupdate", File.ReadAllText(program + ".args").Trim());
-                Assert.DoesNotContain("api.example/autoupdate/lordadex/lordadex_1.0.2.zip", server.Requests);
+                Assert.DoesNotContain(PackageKey, server.Requests);
             }
             finally
             {
