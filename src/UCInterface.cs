@@ -185,7 +185,7 @@ namespace Telnolia.AutoPack
                     {
                         if (regBoot.GetValue("Enabled").ToString() != "0")
                         {
-                            regBoot.SetValue("Enabled", "0");
+                            regBoot.SetValue("Enabled", 0);
                         }
                     }
                 }
@@ -198,7 +198,7 @@ namespace Telnolia.AutoPack
                     {
                         if (regBoot02.GetValue("Enabled").ToString() != "0")
                         {
-                            regBoot02.SetValue("Enabled", "0");
+                            regBoot02.SetValue("Enabled", 0);
                         }
                     }
                 }
@@ -295,7 +295,7 @@ namespace Telnolia.AutoPack
                 {
                     if (labName.Text.Contains("下单客户端") && !CheckMsi())
                     {
-                        labMessage.Text = "进度显示：检测到没有支持程序运行的环境依赖，开始安装运行环境";
+                        Invoke(new Action(() => labMessage.Text = "进度显示：检测到没有支持程序运行的环境依赖，开始安装运行环境"));
                         Console.WriteLine("未安装VC++2013，开始安装");
                         if (FrameworkHelper.DownloadVC(VC2013DownloadUrl, "vcredist_x86.exe"))
                         {
@@ -306,86 +306,86 @@ namespace Telnolia.AutoPack
 
                     if (!FrameworkHelper.GetDotNetVersion("4.0"))
                     {
-                        labMessage.Text = "进度显示：检测到没有支持程序运行的环境依赖，开始安装运行环境";
+                        Invoke(new Action(() => labMessage.Text = "进度显示：检测到没有支持程序运行的环境依赖，开始安装运行环境"));
                         Thread.Sleep(200);
-                        labMessage.Text = "进度显示：开始下载运行环境";
+                        Invoke(new Action(() => labMessage.Text = "进度显示：开始下载运行环境"));
                         Console.WriteLine("开始下载Framework" + FrameWorkDownloadUrl + "  " + exeName);
                         bool downloaded = FrameworkHelper.DownloadFramework(FrameWorkDownloadUrl, exeName);
                         Console.WriteLine(downloaded.ToString());
 
                         if (downloaded)
                         {
-                            labMessage.Text = "进度显示：运行环境下载完成开始安装";
+                            Invoke(new Action(() => labMessage.Text = "进度显示：运行环境下载完成开始安装"));
                             bool installstatu = FrameworkHelper.InstallFramework(exeName);
                             if (installstatu)
                             {
-                                labMessage.Text = "进度显示：运行环境安装中......";
+                                Invoke(new Action(() => labMessage.Text = "进度显示：运行环境安装中......"));
                                 if (FrameworkHelper.GetDotNetVersion("4.0"))
                                 {
-                                    pbRate.Value = pbRate.Maximum;
-                                    labMessage.Text = "进度显示：运行环境安装完成";
+                                    Invoke(new Action(() => pbRate.Value = pbRate.Maximum));
+                                    Invoke(new Action(() => labMessage.Text = "进度显示：运行环境安装完成"));
 
-                                    timer1.Enabled = false;
-                                    pbRate.Value = pbRate.Minimum;
+                                    Invoke(new Action(() => timer1.Enabled = false));
+                                    Invoke(new Action(() => pbRate.Value = pbRate.Minimum));
                                     DownloadFiler();
                                 }
                             }
                             else
                             {
 
-                                labMessage.Text = "进度显示：安装失败";
+                                Invoke(new Action(() => labMessage.Text = "进度显示：安装失败"));
                             }
                         }
                         else
                         {
-                            labMessage.Text = "下载失败,请检查网络状态";
+                            Invoke(new Action(() => labMessage.Text = "下载失败,请检查网络状态"));
 
-                            timer1.Enabled = false;
-                            pbRate.Value = pbRate.Maximum;
+                            Invoke(new Action(() => timer1.Enabled = false));
+                            Invoke(new Action(() => pbRate.Value = pbRate.Maximum));
                         }
                     }
                     else if (!labName.Text.Contains("初 妆 助 手") && !FrameworkHelper.GetDotNetVersion(379893))
                     {
-                        labMessage.Text = "进度显示：检测到没有支持程序运行的环境依赖，开始安装运行环境";
+                        Invoke(new Action(() => labMessage.Text = "进度显示：检测到没有支持程序运行的环境依赖，开始安装运行环境"));
                         Thread.Sleep(200);
-                        labMessage.Text = "进度显示：开始下载运行环境";
+                        Invoke(new Action(() => labMessage.Text = "进度显示：开始下载运行环境"));
                         Console.WriteLine("开始下载Framework" + FrameWorkDownloadUrl + "  " + exeName);
                         bool downloaded = FrameworkHelper.DownloadFramework(FrameWorkDownloadUrl, exeName);
                         Console.WriteLine(downloaded.ToString());
 
                         if (downloaded)
                         {
-                            labMessage.Text = "进度显示：运行环境下载完成开始安装";
+                            Invoke(new Action(() => labMessage.Text = "进度显示：运行环境下载完成开始安装"));
                             bool installstatu = FrameworkHelper.InstallFramework(exeName);
                             if (installstatu)
                             {
-                                labMessage.Text = "进度显示：运行环境安装中......";
+                                Invoke(new Action(() => labMessage.Text = "进度显示：运行环境安装中......"));
                                 if (FrameworkHelper.GetDotNetVersion(379893))
                                 {
-                                    pbRate.Value = pbRate.Maximum;
-                                    labMessage.Text = "进度显示：运行环境安装完成";
+                                    Invoke(new Action(() => pbRate.Value = pbRate.Maximum));
+                                    Invoke(new Action(() => labMessage.Text = "进度显示：运行环境安装完成"));
 
-                                    timer1.Enabled = false;
-                                    pbRate.Value = pbRate.Minimum;
+                                    Invoke(new Action(() => timer1.Enabled = false));
+                                    Invoke(new Action(() => pbRate.Value = pbRate.Minimum));
                                     DownloadFiler();
                                 }
                             }
                             else
                             {
-                                labMessage.Text = "进度显示：安装失败";
+                                Invoke(new Action(() => labMessage.Text = "进度显示：安装失败"));
                             }
                         }
                         else
                         {
-                            labMessage.Text = "下载失败,请检查网络状态";
+                            Invoke(new Action(() => labMessage.Text = "下载失败,请检查网络状态"));
 
-                            timer1.Enabled = false;
-                            pbRate.Value = pbRate.Maximum;
+                            Invoke(new Action(() => timer1.Enabled = false));
+                            Invoke(new Action(() => pbRate.Value = pbRate.Maximum));
                         }
                     }
                     else
                     {
-                        pbRate.Value = pbRate.Minimum;
+                        Invoke(new Action(() => pbRate.Value = pbRate.Minimum));
                         DownloadFiler();
                     }
                 }
@@ -419,9 +419,9 @@ namespace Telnolia.AutoPack
                 //获取最新的更新文件替换老的更新文件
                 if (serverVersion != null && localVersion != null)
                 {
-                    if (serverVersion.Ver > localVersion.Ver)
+                    if (new Version(serverVersion.Version) > new Version(localVersion.Version))
                     {
-                        labMessage.Text = "进度显示：开始下载文件";
+                        Invoke(new Action(() => labMessage.Text = "进度显示：开始下载文件"));
                         WebClient client = new WebClient();
                         client.DownloadFileCompleted += Client_DownloadFileCompleted;
                         client.DownloadProgressChanged += Client_DownloadProgressChanged;
@@ -477,7 +477,7 @@ namespace Telnolia.AutoPack
                 do
                 {
                     _time++;
-                    xml = web.DownloadString(defaultUpdateXmlUrl);
+                    xml = web.DownloadString(url);
                 } while (string.IsNullOrEmpty(xml) && _time < 5);
 
                 if (!string.IsNullOrEmpty(xml))
@@ -485,10 +485,11 @@ namespace Telnolia.AutoPack
                     UndateInfoFlag = true;
                     if (xml.Contains("item"))
                     {
-                        uinfo.UpdateUrl = defaultUpdateXmlUrl;
+                        uinfo.UpdateUrl = url;
                         uinfo.Version = Regex.Match(xml, @"<version>(.+?)</version>").Groups[1].Value;
                         uinfo.Ver = int.Parse(uinfo.Version.Replace(".", ""));
                         uinfo.Url = Regex.Match(xml, @"<url>(.+?)</url>").Groups[1].Value;
+                        uinfo.Md5 = Regex.Match(xml, @"<checksum algorithm=""MD5"">(.+?)</checksum>").Groups[1].Value;
 
                     }
                     else
@@ -497,6 +498,7 @@ namespace Telnolia.AutoPack
                         uinfo.Version = Regex.Match(xml, @"<Version>(.+?)</Version>").Groups[1].Value;
                         uinfo.Url = Regex.Match(xml, @"<Url>(.+?)</Url>").Groups[1].Value;
                         uinfo.Ver = int.Parse(uinfo.Version.Replace(".", ""));
+                        uinfo.Md5 = Regex.Match(xml, @"<Md5>(.+?)</Md5>").Groups[1].Value;
                     }
                 }
                 else
@@ -516,9 +518,9 @@ namespace Telnolia.AutoPack
         #region 客户端下载事件
         private void Client_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {
-            pbRate.Value = e.ProgressPercentage;
-            labMessage.Text = "进度显示：开始下载文件";
-            labRate.Text = string.Format("{0}%", e.ProgressPercentage);
+            Invoke(new Action(() => pbRate.Value = e.ProgressPercentage));
+            Invoke(new Action(() => labMessage.Text = "进度显示：开始下载文件"));
+            Invoke(new Action(() => labRate.Text = string.Format("{0}%", e.ProgressPercentage)));
         }
 
         private void Client_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
@@ -527,11 +529,13 @@ namespace Telnolia.AutoPack
             #region MyRegion
             try
             {
-                labMessage.Text = "进度显示：软件下载安装完成";
-                labRate.Text = "";
+                if (e.Error != null)
+                    throw e.Error;
+                Invoke(new Action(() => labMessage.Text = "进度显示：软件下载安装完成"));
+                Invoke(new Action(() => labRate.Text = ""));
                 if (File.Exists(zip_temp))
                 {
-                    if (serverVersion.Md5 == null)
+                    if (string.IsNullOrEmpty(serverVersion.Md5))
                     {
                         try
                         {
@@ -547,13 +551,14 @@ namespace Telnolia.AutoPack
                         catch (Exception)
                         {
                             MessageBox.Show("网络环境异常，请稍后重试");
+                            tips = "更新升级失败,请稍后重试";
                         }
                         isContinue = true;
                     }
                     else
                     {
                         string md5 = Utils.GetMD5HashFromFile(zip_temp);
-                        if (md5 == serverVersion.Md5)
+                        if (string.Equals(md5, serverVersion.Md5, StringComparison.OrdinalIgnoreCase))
                         {
                             ZipHelper.UnZip(zip_temp, unzip_temp);
                             //解压下载的zip文件到unzip_temp目录，并且拷贝指定文件到安装路径
@@ -679,8 +684,9 @@ namespace Telnolia.AutoPack
                 }
                 Application.Exit();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(this, ex.Message);
             }
         }
 
@@ -754,7 +760,7 @@ namespace Telnolia.AutoPack
             {
                 serverVersion = GetUpdateInfo(defaultUpdateXmlUrl);
 
-                labVersion.Text = "版本：" + serverVersion.Version;
+                Invoke(new Action(() => labVersion.Text = "版本：" + serverVersion.Version));
             });
             thread.IsBackground = true;
             thread.Start();
@@ -876,7 +882,7 @@ namespace Telnolia.AutoPack
                 {
                     serverVersion = GetUpdateInfo(defaultUpdateXmlUrl);
 
-                    labVersion.Text = "版本：" + serverVersion.Version;
+                    Invoke(new Action(() => labVersion.Text = "版本：" + serverVersion.Version));
                 });
                 thread.IsBackground = true;
                 thread.Start();
@@ -899,7 +905,7 @@ namespace Telnolia.AutoPack
                 {
                     serverVersion = GetUpdateInfo(defaultUpdateXmlUrl);
 
-                    labVersion.Text = "版本：" + serverVersion.Version;
+                    Invoke(new Action(() => labVersion.Text = "版本：" + serverVersion.Version));
                 });
                 thread.IsBackground = true;
                 thread.Start();

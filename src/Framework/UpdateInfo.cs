@@ -10,7 +10,7 @@ namespace Telnolia.AutoUpgrade.Framework
         public string Version { get; set; }
 
         /// <summary>
-        /// 去掉点的版本号数字，用于比较新旧
+        /// 去掉点的版本号数字
         /// </summary>
         public int Ver { get; set; }
 

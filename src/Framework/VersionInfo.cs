@@ -6,13 +6,5 @@ namespace Telnolia.AutoUpgrade.Framework
     public class VersionInfo
     {
         public string Version { get; set; }
-
-        /// <summary>
-        /// 去掉点的版本号数字，与 UpdateInfo.Ver 算法相同
-        /// </summary>
-        public int Ver
-        {
-            get { return int.Parse(Version.Replace(".", "")); }
-        }
     }
 }

@@ -2,8 +2,10 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -31,9 +33,7 @@ namespace Telnolia.AutoPack.Tests
         public InstallerTests()
         {
             WebRequest.DefaultWebProxy = new WebProxy(server.Address);
-            server.Files["api.example/autoupdate/lordadex/Update.xml"] = Encoding.UTF8.GetBytes(
-                "<UpdateInfo><UpdateUrl>http://api.example/autoupdate/lordadex/Update.xml</UpdateUrl>"
-                + "<Version>1.0.2</Version><Url>" + Package + "</Url></UpdateInfo>");
+            server.Files["api.example/autoupdate/lordadex/Update.xml"] = Update("");
             server.Files["static.example/autoupdate/qunkong/controller/autoUpdater.xml"] = Item("2.1.0");
             server.Files["static.example/autoupdate/qunkong/executor/autoUpdater.xml"] = Item("3.0.1");
             server.Files[PackageKey] = Zip();
@@ -61,8 +61,8 @@ namespace Telnolia.AutoPack.Tests
 
             uc.defaultUpdateXmlUrl = "http://static.example/autoupdate/qunkong/controller/autoUpdater.xml?1";
             info = uc.GetUpdateInfo(uc.defaultUpdateXmlUrl);
-            Assert.Equal((uc.defaultUpdateXmlUrl, "2.1.0", 210, "http://static.example/pkg/2.1.0.zip"),
-                (info.UpdateUrl, info.Version, info.Ver, info.Url));
+            Assert.Equal((uc.defaultUpdateXmlUrl, "2.1.0", 210, "http://static.example/pkg/2.1.0.zip", "md5-2.1.0"),
+                (info.UpdateUrl, info.Version, info.Ver, info.Url, info.Md5));
         }
 
         [Fact]
@@ -84,9 +84,10 @@ namespace Telnolia.AutoPack.Tests
         [Fact]
         public void InstallDownloadsUnpacksAndRecordsTheVersion()
         {
-            // 每个安装程序进程只安装一次
-            typeof(UCInterface).GetField("isContinue", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            server.Files["api.example/autoupdate/lordadex/Update.xml"] = Update(BitConverter.ToString(MD5.Create().ComputeHash(server.Files[PackageKey])).Replace("-", ""));
             UCInterface uc = Open();
+            // 界面只能在界面线程上改
+            Control.CheckForIllegalCrossThreadCalls = true;
 
             uc.txtPath.Text = folder.Replace('/', '\\');
             Field<Button>(uc, "btnInstall").PerformClick();
@@ -102,7 +103,35 @@ namespace Telnolia.AutoPack.Tests
         }
 
         [Fact]
-        public void InstallAtTheSameVersionDownloadsNothingAndStartsTheProgram()
+        public void InstallStopsWhenTheDownloadFailsOrTheChecksumDiffers()
+        {
+            byte[] zip = server.Files[PackageKey];
+            server.Files.Remove(PackageKey);
+            Fails();
+
+            server.Files[PackageKey] = zip;
+            server.Files["api.example/autoupdate/lordadex/Update.xml"] = Update("0123456789abcdef0123456789abcdef");
+            Fails();
+        }
+
+        void Fails()
+        {
+            UCInterface uc = Open();
+            uc.txtPath.Text = folder.Replace('/', '\\');
+            Field<Button>(uc, "btnInstall").PerformClick();
+            // 更新升级失败 的提示框
+            Form box = null;
+            WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form)) != null);
+            box.Invoke(new Action(box.Close));
+            WaitFor(() => Field<Panel>(uc, "panelComplete").Visible);
+
+            Assert.Equal("更新升级失败,请稍后重试", Field<Label>(uc, "labInfo").Text);
+            Assert.False(File.Exists(Path.Combine(folder, "lordadex", "lordadex.exe")));
+            form.Dispose();
+        }
+
+        [Fact]
+        public void InstallDownloadsOnlyANewerVersion()
         {
             string installed = Path.Combine(folder, "lordadex");
             Directory.CreateDirectory(installed);
@@ -120,6 +149,15 @@ namespace Telnolia.AutoPack.Tests
 
                 Assert.Equal("noupdate", File.ReadAllText(program + ".args").Trim());
                 Assert.DoesNotContain(PackageKey, server.Requests);
+                form.Dispose();
+
+                // 0.1.10 早于 1.0.2
+                File.WriteAllText(Path.Combine(installed, "version.xml"), Encrypt.DesEncrypt(XmlHelper.Serializer(new VersionInfo { Version = "0.1.10" })));
+                uc = Open();
+                uc.txtPath.Text = folder.Replace('/', '\\');
+                Field<Button>(uc, "btnInstall").PerformClick();
+                WaitFor(() => Field<Panel>(uc, "panelComplete").Visible);
+                Assert.Contains(PackageKey, server.Requests);
             }
             finally
             {
@@ -130,6 +168,9 @@ namespace Telnolia.AutoPack.Tests
 
         UCInterface Open()
         {
+            // 每个安装程序进程只安装一次
+            typeof(UCInterface).GetField("isContinue", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            typeof(UCInterface).GetField("localVersion", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             form = new PackForm();
             form.Show();
             UCInterface uc = UCInterface.Instance;
@@ -153,9 +194,16 @@ namespace Telnolia.AutoPack.Tests
             return (T)typeof(UCInterface).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(uc);
         }
 
+        static byte[] Update(string md5)
+        {
+            return Encoding.UTF8.GetBytes("<UpdateInfo><UpdateUrl>http://api.example/autoupdate/lordadex/Update.xml</UpdateUrl>"
+                + "<Version>1.0.2</Version><Url>" + Package + "</Url><Md5>" + md5 + "</Md5></UpdateInfo>");
+        }
+
         static byte[] Item(string version)
         {
-            return Encoding.UTF8.GetBytes("<item><version>" + version + "</version><url>http://static.example/pkg/" + version + ".zip</url></item>");
+            return Encoding.UTF8.GetBytes("<item><version>" + version + "</version><url>http://static.example/pkg/" + version + ".zip</url>"
+                + "<checksum algorithm=\"MD5\">md5-" + version + "</checksum></item>");
         }
 
         static byte[] Zip()

@@ -69,7 +69,7 @@ namespace Telnolia.AutoPack.Tests
 
             foreach (string path in FipsKeys)
                 using (RegistryKey key = Registry.LocalMachine.OpenSubKey(path))
-                    Assert.Equal("0", key.GetValue("Enabled").ToString());
+                    Assert.Equal(0, key.GetValue("Enabled"));
         }
     }
 }
