@@ -89,8 +89,7 @@ namespace Telnolia.AutoPack.Tests
             // 界面只能在界面线程上改
             Control.CheckForIllegalCrossThreadCalls = true;
 
-            uc.txtPath.Text = folder.Replace('/', '\\');
-            Field<Button>(uc, "btnInstall").PerformClick();
+            Install(uc);
             WaitFor(() => Field<Panel>(uc, "panelComplete").Visible);
 
             string installed = Path.Combine(folder, "lordadex");
@@ -117,8 +116,7 @@ namespace Telnolia.AutoPack.Tests
         void Fails()
         {
             UCInterface uc = Open();
-            uc.txtPath.Text = folder.Replace('/', '\\');
-            Field<Button>(uc, "btnInstall").PerformClick();
+            Install(uc);
             // 更新升级失败 的提示框
             Form box = null;
             WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form)) != null);
@@ -143,8 +141,7 @@ namespace Telnolia.AutoPack.Tests
             try
             {
                 UCInterface uc = Open();
-                uc.txtPath.Text = folder.Replace('/', '\\');
-                Field<Button>(uc, "btnInstall").PerformClick();
+                Install(uc);
                 WaitFor(() => File.Exists(program + ".args"));
 
                 Assert.Equal("noupdate", File.ReadAllText(program + ".args").Trim());
@@ -154,8 +151,7 @@ namespace Telnolia.AutoPack.Tests
                 // 0.1.10 早于 1.0.2
                 File.WriteAllText(Path.Combine(installed, "version.xml"), Encrypt.DesEncrypt(XmlHelper.Serializer(new VersionInfo { Version = "0.1.10" })));
                 uc = Open();
-                uc.txtPath.Text = folder.Replace('/', '\\');
-                Field<Button>(uc, "btnInstall").PerformClick();
+                Install(uc);
                 WaitFor(() => Field<Panel>(uc, "panelComplete").Visible);
                 Assert.Contains(PackageKey, server.Requests);
             }
@@ -176,6 +172,12 @@ namespace Telnolia.AutoPack.Tests
             UCInterface uc = UCInterface.Instance;
             WaitFor(() => uc.labVersion.Text == "版本：1.0.2");
             return uc;
+        }
+
+        void Install(UCInterface uc)
+        {
+            uc.txtPath.Text = folder.Replace('/', '\\');
+            Field<Button>(uc, "btnInstall").PerformClick();
         }
 
         static void WaitFor(Func<bool> done)
