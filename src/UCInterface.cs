@@ -62,7 +62,7 @@ namespace Telnolia.AutoPack
 
         private Form _form;
 
-        private bool UndateInfoFlag = false;
+        private bool UpdateInfoFlag = false;
 
         public UCInterface(System.Windows.Forms.Form form)
         {
@@ -116,7 +116,7 @@ namespace Telnolia.AutoPack
             {
                 if (ckbAccept.Checked)
                 {
-                    if (txtPath.Text != "" && UndateInfoFlag)
+                    if (txtPath.Text != "" && UpdateInfoFlag)
                     {
                         PartEnable();
                         //验证输入的文件保存路径是否合法
@@ -157,7 +157,7 @@ namespace Telnolia.AutoPack
                             Install();
                         }
                     }
-                    else if (!UndateInfoFlag)
+                    else if (!UpdateInfoFlag)
                     {
                         MessageBox.Show(this, "版本信息未获取完成，请检查网络状态");
                     }
@@ -236,17 +236,17 @@ namespace Telnolia.AutoPack
                 string[] newstr = ItemName.Split(new char[] { '\\' });
 
                 RegistryKey newbm = RegBoot.OpenSubKey(newstr[0]);
-                string newItemNmae = "";
+                string newItemName = "";
                 for (int i = 1; i < newstr.Length; i++)
                 {
-                    newItemNmae += newstr[i];
+                    newItemName += newstr[i];
                     if (i != newstr.Length - 1)
                     {
-                        newItemNmae += @"\";
+                        newItemName += @"\";
                     }
                 }
 
-                return IsRegeditItemExist(newbm, newItemNmae);
+                return IsRegeditItemExist(newbm, newItemName);
             }
             else
             {
@@ -327,7 +327,7 @@ namespace Telnolia.AutoPack
 
                                     Invoke(new Action(() => timer1.Enabled = false));
                                     Invoke(new Action(() => pbRate.Value = pbRate.Minimum));
-                                    DownloadFiler();
+                                    DownloadFiles();
                                 }
                             }
                             else
@@ -367,7 +367,7 @@ namespace Telnolia.AutoPack
 
                                     Invoke(new Action(() => timer1.Enabled = false));
                                     Invoke(new Action(() => pbRate.Value = pbRate.Minimum));
-                                    DownloadFiler();
+                                    DownloadFiles();
                                 }
                             }
                             else
@@ -386,7 +386,7 @@ namespace Telnolia.AutoPack
                     else
                     {
                         Invoke(new Action(() => pbRate.Value = pbRate.Minimum));
-                        DownloadFiler();
+                        DownloadFiles();
                     }
                 }
                 catch (Exception ex)
@@ -398,7 +398,7 @@ namespace Telnolia.AutoPack
             thread.Start();
         }
 
-        public void DownloadFiler()
+        public void DownloadFiles()
         {
             try
             {
@@ -482,7 +482,7 @@ namespace Telnolia.AutoPack
 
                 if (!string.IsNullOrEmpty(xml))
                 {
-                    UndateInfoFlag = true;
+                    UpdateInfoFlag = true;
                     if (xml.Contains("item"))
                     {
                         uinfo.UpdateUrl = url;
@@ -503,7 +503,7 @@ namespace Telnolia.AutoPack
                 }
                 else
                 {
-                    UndateInfoFlag = false;
+                    UpdateInfoFlag = false;
                     MessageBox.Show(this, xml);
                 }
 
@@ -650,7 +650,7 @@ namespace Telnolia.AutoPack
         }
         #endregion
 
-        public void Addprogess()
+        public void AddProgress()
         {
             pbRate.Value++;
         }
@@ -665,7 +665,7 @@ namespace Telnolia.AutoPack
                 }
                 else//进度条设置
                 {
-                    Addprogess();
+                    AddProgress();
                 }
             }
             catch (Exception)
@@ -870,7 +870,7 @@ namespace Telnolia.AutoPack
         {
             if (rbControl.Checked)
             {
-                UndateInfoFlag = false;
+                UpdateInfoFlag = false;
                 labName.Text = "群控·控制端";
                 InitialPath = "C:\\Program Files (x86)\\初妆群控";
                 txtPath.Text = InitialPath;
@@ -893,7 +893,7 @@ namespace Telnolia.AutoPack
         {
             if (rbExecute.Checked)
             {
-                UndateInfoFlag = false;
+                UpdateInfoFlag = false;
                 labName.Text = "群控·执行端";
                 InitialPath = "C:\\Program Files (x86)\\初妆群控";
                 txtPath.Text = InitialPath;
