@@ -252,7 +252,7 @@ namespace Telnolia.AutoPack
             this.rbExecute.TabStop = true;
             this.rbExecute.Text = "执行端";
             this.rbExecute.UseVisualStyleBackColor = false;
-            this.rbExecute.CheckedChanged += new System.EventHandler(this.radioButton2_CheckedChanged);
+            this.rbExecute.CheckedChanged += new System.EventHandler(this.rbExecute_CheckedChanged);
             // 
             // rbControl
             // 
@@ -265,7 +265,7 @@ namespace Telnolia.AutoPack
             this.rbControl.TabIndex = 5;
             this.rbControl.Text = "控制端";
             this.rbControl.UseVisualStyleBackColor = false;
-            this.rbControl.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
+            this.rbControl.CheckedChanged += new System.EventHandler(this.rbControl_CheckedChanged);
             // 
             // labVersion
             // 
@@ -358,8 +358,8 @@ namespace Telnolia.AutoPack
             this.picBack.TabIndex = 4;
             this.picBack.TabStop = false;
             this.picBack.Click += new System.EventHandler(this.picBack_Click);
-            this.picBack.MouseDown += new System.Windows.Forms.MouseEventHandler(this.panelBG_MouseDown);
-            this.picBack.MouseMove += new System.Windows.Forms.MouseEventHandler(this.panelBG_MouseMove);
+            this.picBack.MouseDown += new System.Windows.Forms.MouseEventHandler(this.picBack_MouseDown);
+            this.picBack.MouseMove += new System.Windows.Forms.MouseEventHandler(this.picBack_MouseMove);
             // 
             // panelPassbar
             // 
@@ -385,7 +385,7 @@ namespace Telnolia.AutoPack
             this.Controls.Add(this.splitContainer1);
             this.Name = "UCInterface";
             this.Size = new System.Drawing.Size(720, 450);
-            this.Load += new System.EventHandler(this.PackForm_Load);
+            this.Load += new System.EventHandler(this.UCInterface_Load);
             this.panelComplete.ResumeLayout(false);
             this.panelInstall.ResumeLayout(false);
             this.panelInstall.PerformLayout();

@@ -75,7 +75,7 @@ namespace Telnolia.AutoPack
                 labVersion.BackColor = Color.Transparent;
 
                 _form = form;
-                _form.Resize += Form1_Resize;
+                _form.Resize += Form_Resize;
             }
             catch (Exception e)
             {
@@ -690,7 +690,7 @@ namespace Telnolia.AutoPack
             }
         }
 
-        private void Form1_Resize(object sender, EventArgs e)
+        private void Form_Resize(object sender, EventArgs e)
         {
             if (_form.WindowState == FormWindowState.Normal)
             {
@@ -750,7 +750,7 @@ namespace Telnolia.AutoPack
             return path;
         }
 
-        private void PackForm_Load(object sender, EventArgs e)
+        private void UCInterface_Load(object sender, EventArgs e)
         {
             Control.CheckForIllegalCrossThreadCalls = false;
             txtPath.Text = InitialPath;
@@ -767,7 +767,7 @@ namespace Telnolia.AutoPack
         }
 
         private System.Drawing.Point offset;
-        private void panelBG_MouseDown(object sender, MouseEventArgs e)
+        private void picBack_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {
@@ -777,7 +777,7 @@ namespace Telnolia.AutoPack
             }
         }
 
-        private void panelBG_MouseMove(object sender, MouseEventArgs e)
+        private void picBack_MouseMove(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {
@@ -866,7 +866,7 @@ namespace Telnolia.AutoPack
             btnStart.BackgroundImage = Properties.Resources.选择;
         }
 
-        private void radioButton1_CheckedChanged(object sender, EventArgs e)
+        private void rbControl_CheckedChanged(object sender, EventArgs e)
         {
             if (rbControl.Checked)
             {
@@ -889,7 +889,7 @@ namespace Telnolia.AutoPack
             }
         }
 
-        private void radioButton2_CheckedChanged(object sender, EventArgs e)
+        private void rbExecute_CheckedChanged(object sender, EventArgs e)
         {
             if (rbExecute.Checked)
             {
