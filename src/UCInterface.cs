@@ -70,7 +70,7 @@ namespace Telnolia.AutoPack
             {
                 Instance = this;
                 InitializeComponent();
-                //把label1挂在picturebox控件上
+                //把labVersion挂在picturebox控件上
                 labVersion.Parent = picBack;
                 labVersion.BackColor = Color.Transparent;
 
@@ -118,7 +118,7 @@ namespace Telnolia.AutoPack
                 {
                     if (txtPath.Text != "" && UpdateInfoFlag)
                     {
-                        PartEnable();
+                        DisableFipsPolicy();
                         //验证输入的文件保存路径是否合法
                         Regex reg = new Regex(@"^([a-zA-Z]:\\)?[^\/\:\*\?\""\<\>\|\,]*$");
                         if (!reg.Match(txtPath.Text).Success)
@@ -129,12 +129,12 @@ namespace Telnolia.AutoPack
                         else
                         {
                             //获取指定的文件保存路径，并跟去文件名创建路径
-                            string url = txtPath.Text + "/" + executeName.Replace(".exe", "") + "/";
-                            if (!Directory.Exists(url))
+                            string folder = txtPath.Text + "/" + executeName.Replace(".exe", "") + "/";
+                            if (!Directory.Exists(folder))
                             {
                                 try
                                 {
-                                    Directory.CreateDirectory(url);
+                                    Directory.CreateDirectory(folder);
                                 }
                                 catch (Exception)
                                 {
@@ -142,7 +142,7 @@ namespace Telnolia.AutoPack
                                     return;
                                 }
                             }
-                            app = url;
+                            app = folder;
 
                             StartApp = Path.Combine(app, executeName);
 
@@ -173,7 +173,7 @@ namespace Telnolia.AutoPack
             }
         }
 
-        public static void PartEnable()
+        public static void DisableFipsPolicy()
         {
 
             try
@@ -316,8 +316,8 @@ namespace Telnolia.AutoPack
                         if (downloaded)
                         {
                             Invoke(new Action(() => labMessage.Text = "进度显示：运行环境下载完成开始安装"));
-                            bool installstatu = FrameworkHelper.InstallFramework(exeName);
-                            if (installstatu)
+                            bool installed = FrameworkHelper.InstallFramework(exeName);
+                            if (installed)
                             {
                                 Invoke(new Action(() => labMessage.Text = "进度显示：运行环境安装中......"));
                                 if (FrameworkHelper.GetDotNetVersion("4.0"))
@@ -356,8 +356,8 @@ namespace Telnolia.AutoPack
                         if (downloaded)
                         {
                             Invoke(new Action(() => labMessage.Text = "进度显示：运行环境下载完成开始安装"));
-                            bool installstatu = FrameworkHelper.InstallFramework(exeName);
-                            if (installstatu)
+                            bool installed = FrameworkHelper.InstallFramework(exeName);
+                            if (installed)
                             {
                                 Invoke(new Action(() => labMessage.Text = "进度显示：运行环境安装中......"));
                                 if (FrameworkHelper.GetDotNetVersion(379893))
@@ -402,9 +402,9 @@ namespace Telnolia.AutoPack
         {
             try
             {
-                bool hasLocal = false;
+                bool appMissing = false;
                 if (!File.Exists(executeFile)) //判断客户端程序是否存在
-                    hasLocal = true;
+                    appMissing = true;
                 if (!File.Exists(localFile))
                 {
                     //当本地没有任何文件时.默认为0.0.0.0
@@ -436,12 +436,12 @@ namespace Telnolia.AutoPack
                 {
                     if (File.Exists(executeFile))
                     {
-                        string buchai = "";
-                        if (hasLocal == false)
+                        string arguments = "";
+                        if (appMissing == false)
                         {
-                            buchai = " noupdate";
+                            arguments = " noupdate";
                         }
-                        var process = Process.Start(executeFile, buchai);
+                        var process = Process.Start(executeFile, arguments);
                         try
                         {
                             SwitchToThisWindow(process.MainWindowHandle, true);
@@ -472,13 +472,13 @@ namespace Telnolia.AutoPack
                 WebClient web = new WebClient();
                 web.Encoding = Encoding.UTF8;
 
-                int _time = 0;
+                int tries = 0;
                 string xml = "";
                 do
                 {
-                    _time++;
+                    tries++;
                     xml = web.DownloadString(url);
-                } while (string.IsNullOrEmpty(xml) && _time < 5);
+                } while (string.IsNullOrEmpty(xml) && tries < 5);
 
                 if (!string.IsNullOrEmpty(xml))
                 {
@@ -587,13 +587,13 @@ namespace Telnolia.AutoPack
             {
                 //如果下载文件存在就删除文件
                 DeleteTemp();
-                Action<string> action = new Action<string>(actionStr);
+                Action<string> action = new Action<string>(ShowComplete);
                 Invoke(action, tips);
             }
             #endregion
         }
 
-        public void actionStr(string str)
+        public void ShowComplete(string str)
         {
             panelPassbar.Visible = false;
             panelComplete.Visible = true;

@@ -59,13 +59,13 @@ namespace Telnolia.AutoPack.Tests
         }
 
         [Fact]
-        public void PartEnableTurnsFipsPolicyOff()
+        public void DisableFipsPolicyTurnsItOff()
         {
             foreach (string path in FipsKeys)
                 using (RegistryKey key = Registry.LocalMachine.CreateSubKey(path))
                     key.SetValue("Enabled", 1);
 
-            UCInterface.PartEnable();
+            UCInterface.DisableFipsPolicy();
 
             foreach (string path in FipsKeys)
                 using (RegistryKey key = Registry.LocalMachine.OpenSubKey(path))
