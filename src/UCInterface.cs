@@ -64,7 +64,7 @@ namespace Telnolia.AutoPack
 
         private bool UpdateInfoFlag = false;
 
-        public UCInterface(System.Windows.Forms.Form form)
+        public UCInterface(Form form)
         {
             try
             {
@@ -544,7 +544,6 @@ namespace Telnolia.AutoPack
                             CopyDirectory(unzip_temp, app);
 
                             localVersion.Version = serverVersion.Version;
-                            localVersion.Version = serverVersion.Version;
 
                             File.WriteAllText(localFile, Encrypt.DesEncrypt(XmlHelper.Serializer<VersionInfo>(localVersion)));
                         }
@@ -564,7 +563,6 @@ namespace Telnolia.AutoPack
                             //解压下载的zip文件到unzip_temp目录，并且拷贝指定文件到安装路径
                             CopyDirectory(unzip_temp, app);
 
-                            localVersion.Version = serverVersion.Version;
                             localVersion.Version = serverVersion.Version;
 
                             File.WriteAllText(localFile, Encrypt.DesEncrypt(XmlHelper.Serializer<VersionInfo>(localVersion)));
@@ -587,8 +585,7 @@ namespace Telnolia.AutoPack
             {
                 //如果下载文件存在就删除文件
                 DeleteTemp();
-                Action<string> action = new Action<string>(ShowComplete);
-                Invoke(action, tips);
+                Invoke(new Action<string>(ShowComplete), tips);
             }
             #endregion
         }
@@ -702,7 +699,7 @@ namespace Telnolia.AutoPack
             }
         }
 
-        [System.Runtime.InteropServices.DllImport("USER32.DLL", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
+        [DllImport("USER32.DLL", CharSet = CharSet.Auto)]
         public static extern bool SetForegroundWindow(IntPtr hWnd); //获得窗体焦点
 
         [DllImport("user32.dll")]
@@ -713,14 +710,13 @@ namespace Telnolia.AutoPack
         {
             try
             {
-                System.Drawing.Drawing2D.GraphicsPath FormPath = new System.Drawing.Drawing2D.GraphicsPath();
                 Rectangle rect = new Rectangle(0, 0, this.Width, this.Height);
-                FormPath = GetRoundedRectPath(rect, 10);
-                this.Region = new Region(FormPath);
+                GraphicsPath formPath = GetRoundedRectPath(rect, 10);
+                this.Region = new Region(formPath);
             }
             catch (Exception ex)
             {
-                System.Windows.Forms.MessageBox.Show("绘制窗体错误：" + ex.ToString());
+                MessageBox.Show("绘制窗体错误：" + ex.ToString());
             }
         }
 
@@ -766,14 +762,14 @@ namespace Telnolia.AutoPack
             thread.Start();
         }
 
-        private System.Drawing.Point offset;
+        private Point offset;
         private void picBack_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {
 
                 var p = MousePosition;
-                offset = new System.Drawing.Point(p.X - _form.Left, p.Y - _form.Top);
+                offset = new Point(p.X - _form.Left, p.Y - _form.Top);
             }
         }
 
@@ -782,7 +778,7 @@ namespace Telnolia.AutoPack
             if (e.Button == MouseButtons.Left)
             {
                 var p = MousePosition;
-                _form.Location = new System.Drawing.Point(p.X - offset.X, p.Y - offset.Y);
+                _form.Location = new Point(p.X - offset.X, p.Y - offset.Y);
             }
         }
 
