@@ -518,9 +518,12 @@ namespace Telnolia.AutoPack
         #region 客户端下载事件
         private void Client_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {
-            Invoke(new Action(() => pbRate.Value = e.ProgressPercentage));
-            Invoke(new Action(() => labMessage.Text = "进度显示：开始下载文件"));
-            Invoke(new Action(() => labRate.Text = string.Format("{0}%", e.ProgressPercentage)));
+            Invoke(new Action(() =>
+            {
+                pbRate.Value = e.ProgressPercentage;
+                labMessage.Text = "进度显示：开始下载文件";
+                labRate.Text = string.Format("{0}%", e.ProgressPercentage);
+            }));
         }
 
         private void Client_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
